@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BgDestroy : MonoBehaviour 
+{
+	void Update()
+	{
+		if (global.BGDestroy == false) {Destroy (gameObject);}
+	}
+}
