@@ -227,7 +227,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		const string path = "PlayerPrefs.txt";
-		static Dictionary<string, string> prefs = File.Exists (path) ? File.ReadAllLines (path).Select (l => l.Split ('\t', 2)).ToDictionary (p => p [0], p => p [1]) : new Dictionary<string, string> ();
+		internal static Dictionary<string, string> prefs = File.Exists (path) ? File.ReadAllLines (path).Select (l => l.Split ('\t', 2)).ToDictionary (p => p [0], p => p [1]) : new Dictionary<string, string> ();
 
 		public static int GetInt (string key, int defaultValue)
 		{

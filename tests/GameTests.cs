@@ -1,0 +1,148 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using OnePF;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+// Each test starts the game afresh, with nothing saved, and clicks through the example's scenes as a player does.
+public class GameTests
+{
+	static object[] start;
+	StringWriter log = new StringWriter ();
+
+	public GameTests ()
+	{
+		File.Delete ("PlayerPrefs.txt");
+		PlayerPrefs.prefs.Clear ();
+		FieldInfo[] fields = typeof (global).GetFields ();
+		start = start ?? fields.Select (f => f.GetValue (null)).Select (v => v is int[] ? ((int[])v).Clone () : v).ToArray ();
+		for (int i = 0; i < fields.Length; i++) {fields [i].SetValue (null, start [i] is int[] ? ((int[])start [i]).Clone () : start [i]);}
+		OpenIAB.pays = false;
+		Console.SetOut (log);
+		Program.Load ();
+	}
+
+	// A new start of the game in this folder, with these clicks piped in: what it prints.
+	static string NextStart (string clicks)
+	{
+		ProcessStartInfo game = new ProcessStartInfo ("dotnet", Path.Combine (AppContext.BaseDirectory, "Game.dll"));
+		game.RedirectStandardInput = game.RedirectStandardOutput = true;
+		Process p = Process.Start (game);
+		p.StandardInput.Write (clicks);
+		p.StandardInput.Close ();
+		string output = p.StandardOutput.ReadToEnd ();
+		p.WaitForExit ();
+		return output;
+	}
+
+	[Fact]
+	public void StartBeginsARunAndSavesTheGamesPlayed ()
+	{
+		global.Score = 7;
+		global.LocalGems = 3;
+		Click ("Start");
+		Assert.Equal ("GamePlay", SceneManager.activeScene);
+		Assert.True (Shown ("MiniRestart"));
+		Assert.Equal (0, global.Score);
+		Assert.Equal (0, global.LocalGems);
+		Assert.Equal (1, PlayerPrefs.GetInt ("PLAYGAMES", 0));
+	}
+
+	[Fact]
+	public void SoundOnAndOffSwapAreKeptAndSilenceClicks ()
+	{
+		AudioSource url = GameObject.Find ("URL").GetComponent<AudioSource> ();
+		Engine.Click (url.gameObject);
+		Assert.True (url.isPlaying);
+		Click ("SoundOn");
+		Assert.False (Shown ("SoundOn"));
+		Engine.Click (url.gameObject);
+		Assert.False (url.isPlaying);
+		string next = NextStart ("");
+		Assert.Contains ("SoundOff", next);
+		Assert.DoesNotContain ("SoundOn", next);
+
+		Click ("SoundOff");
+		Assert.Equal ("true", PlayerPrefs.GetString ("SOUND", ""));
+		Assert.True (Shown ("SoundOn"));
+		Assert.False (Shown ("SoundOff"));
+	}
+
+	[Fact]
+	public void ShopAndSkinReplaceTheMenuAndRaiseTheTitle ()
+	{
+		Transform title = GameObject.Find ("GameName").transform;
+		Click ("Shop");
+		Assert.False (Shown ("Start"));
+		Assert.True (Shown ("Bg1"));
+		Assert.Equal (4.4f, title.position.y, 1);
+		Click ("Back");
+		Assert.True (Shown ("Start"));
+		Assert.False (Shown ("Bg1"));
+		Assert.Equal (3.1f, title.position.y, 1);
+		Click ("Skin");
+		Assert.True (Shown ("BuyPlayer2"));
+		Assert.False (Shown ("Start"));
+		Click ("Back");
+		Assert.False (Shown ("BuyPlayer2"));
+		Assert.True (Shown ("Start"));
+	}
+
+	[Fact]
+	public void EndGameQuitsAndTheLinksOpen ()
+	{
+		bool quit = false;
+		Action onQuit = () => quit = true;
+		Application.quitting += onQuit;
+		Click ("URL", "ButtonURL", "EndGame");
+		Application.quitting -= onQuit;
+		Assert.True (quit);
+		Assert.Contains ("Open https://play.google.com/store/apps/details?id=", log.ToString ());
+		Assert.Contains ("Open http://audionautix.com/Music/Roboskater.mp3", log.ToString ());
+	}
+
+	[Fact]
+	public void TheEndWindowRestartsOrGoesHome ()
+	{
+		Click ("Start");
+		global.Score = 5;
+		Click ("MiniRestart");
+		Assert.Equal ("GamePlay", SceneManager.activeScene);
+		Assert.Equal (0, global.Score);
+		Assert.Equal (2, PlayerPrefs.GetInt ("PLAYGAMES", 0));
+		Click ("MiniHome");
+		Assert.Equal ("Menu", SceneManager.activeScene);
+		Assert.True (Shown ("Start"));
+	}
+
+	[Fact]
+	public void TheMenuLinesSlideInTowardZero ()
+	{
+		float x = GameObject.Find ("Line02").transform.position.x;
+		Assert.InRange (x, 0.01f, 6.3f);
+		Assert.Equal (-x, GameObject.Find ("Line01").transform.position.x);
+		Program.Second ();
+		Assert.InRange (GameObject.Find ("Line02").transform.position.x, 0f, x / 2);
+	}
+
+	static void Click (params string[] names)
+	{
+		foreach (string name in names) {Assert.True (Program.Click (name), "no active " + name);}
+	}
+
+	static bool Shown (string name)
+	{
+		return GameObject.Find (name) != null;
+	}
+
+	static string Text (string name)
+	{
+		return GameObject.Find (name).GetComponent<TextMesh> ().text;
+	}
+}
