@@ -94,6 +94,7 @@ public class Buttons : MonoBehaviour
 			case "Shop":
 
 				global.GameNameY = 4.4f;
+				global.SG = false;
 
 				Instantiate (Shop);
 				Destroy (Menu);

@@ -131,6 +131,71 @@ public class GameTests
 		Assert.InRange (GameObject.Find ("Line02").transform.position.x, 0f, x / 2);
 	}
 
+	[Fact]
+	public void BuyingAGroundSpendsTheGemsAndStaysBought ()
+	{
+		global.Gems = 100;
+		Click ("Shop", "BuyBg3");
+		Assert.True (Shown ("BG"));
+		Assert.Equal ("GROUND", Text ("NameUI"));
+		Assert.Equal ("GEMS 50", Text ("PriceUI"));
+		Click ("MiniBuy");
+		Assert.Equal (1, global.BuyBG [3]);
+		Assert.False (Shown ("Window") || Shown ("BG") || Shown ("BuyBg3"));
+		Assert.True (Shown ("BuyBg2"));
+		string next = NextStart ("Shop\n");
+		Assert.Contains ("gems 50", next);
+		Assert.DoesNotContain ("BuyBg3", next);
+	}
+
+	[Fact]
+	public void TooFewGemsBuyNothingAndMiniBackClosesTheWindow ()
+	{
+		Click ("Shop", "BuyBg2", "MiniBuy");
+		Assert.Equal (1f, global.NotGems);
+		Assert.True (Shown ("Window"));
+		Click ("MiniBack");
+		Assert.False (Shown ("Window") || Shown ("BG"));
+		Assert.Equal (0, global.BuyBG [2]);
+		Assert.True (Shown ("BuyBg2"));
+	}
+
+	[Fact]
+	public void BuyingASkinSpendsTheGemsAndStaysBought ()
+	{
+		global.Gems = 100;
+		Click ("Skin", "BuyPlayer2");
+		Assert.Equal ("SKIN", Text ("NameUI"));
+		Assert.Equal ("GEMS 30", Text ("PriceUI"));
+		Click ("MiniBuy");
+		Assert.Equal (70, PlayerPrefs.GetInt ("GEMS", 0));
+		Assert.Equal (1, PlayerPrefs.GetInt ("BUYPLAYER2", 0));
+		Assert.False (Shown ("Window") || Shown ("BuyPlayer2"));
+		Click ("Back", "Skin");
+		Assert.False (Shown ("BuyPlayer2"));
+	}
+
+	[Fact]
+	public void AGroundBoughtAfterTheSkinsScreenIsAGround ()
+	{
+		global.Gems = 100;
+		Click ("Skin", "Back", "Shop", "BuyBg2", "MiniBuy");
+		Assert.Equal (1, global.BuyBG [2]);
+		Assert.Equal (0, global.BuyPlayer [2]);
+		Assert.False (Shown ("BuyBg2"));
+	}
+
+	[Fact]
+	public void PickingAGroundSavesItAndMarksItActive ()
+	{
+		Click ("Shop");
+		Assert.Equal ("KeyActive", Sprite ("Bg1"));
+		Click ("Bg5");
+		Assert.Equal ("Bg5", PlayerPrefs.GetString ("BG", ""));
+		Assert.Equal ("KeyActive", Sprite ("Bg5"));
+		Assert.Equal ("KeyOff", Sprite ("Bg1"));
+	}
+
 	static void Click (params string[] names)
 	{
 		foreach (string name in names) {Assert.True (Program.Click (name), "no active " + name);}
@@ -144,5 +209,10 @@ public class GameTests
 	static string Text (string name)
 	{
 		return GameObject.Find (name).GetComponent<TextMesh> ().text;
+	}
+
+	static string Sprite (string name)
+	{
+		return GameObject.Find (name).GetComponent<SpriteRenderer> ().sprite.name;
 	}
 }
