@@ -93,7 +93,7 @@ public class Billing : MonoBehaviour
 
 	void OnPurchaseSucceded(Purchase purchase)
 	{
-		if (purchase.Sku == Buy500)
+		if (purchase.Sku == Buy500 && this.gameObject.name == "500Gems")
 		{
 			global.Gems += 500;
 			global.Ads = "false";
@@ -101,7 +101,7 @@ public class Billing : MonoBehaviour
 			PlayerPrefs.SetInt ("GEMS", global.Gems);
 		}
 
-		if (purchase.Sku == Buy1500)
+		if (purchase.Sku == Buy1500 && this.gameObject.name == "1500Gems")
 		{
 			global.Gems += 1500;
 			global.Ads = "false";
@@ -109,7 +109,7 @@ public class Billing : MonoBehaviour
 			PlayerPrefs.SetInt ("GEMS", global.Gems);
 		}
 
-		if (purchase.Sku == Buy4000)
+		if (purchase.Sku == Buy4000 && this.gameObject.name == "4000Gems")
 		{
 			global.Gems += 4000;
 			global.Ads = "false";

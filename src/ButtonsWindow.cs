@@ -38,6 +38,7 @@ public class ButtonsWindow : MonoBehaviour
 				global.LocalGems = 0;
 
 				global.PlayGames++;
+				global.RestartAds++;
 				PlayerPrefs.SetInt ("PLAYGAMES", global.PlayGames);
 
 				SceneManager.LoadScene ("GamePlay");

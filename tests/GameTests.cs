@@ -196,6 +196,51 @@ public class GameTests
 		Assert.Equal ("KeyOff", Sprite ("Bg1"));
 	}
 
+	[Fact]
+	public void GemPacksGoUnpaidAndAPaidPackIsCreditedOnce ()
+	{
+		Click ("Shop", "500Gems");
+		Assert.Contains ("Purchase failed", log.ToString ());
+		Assert.Equal (0, global.Gems);
+		Assert.Equal ("true", global.Ads);
+		OpenIAB.pays = true;
+		Click ("500Gems");
+		Assert.Equal (500, global.Gems);
+		Click ("1500Gems");
+		Assert.Equal (2000, global.Gems);
+		Click ("4000Gems");
+		Assert.Equal (6000, PlayerPrefs.GetInt ("GEMS", 0));
+		Assert.Equal ("false", PlayerPrefs.GetString ("ADS", ""));
+	}
+
+	[Fact]
+	public void AWatchedRewardedAdGivesFifteenGems ()
+	{
+		Click ("Shop", "FreeGems");
+		Assert.Equal (15, PlayerPrefs.GetInt ("GEMS", 0));
+	}
+
+	[Fact]
+	public void AnAdShowsAfterMoreThanTwoRestartsWhileAdsAreOn ()
+	{
+		Click ("Start", "MiniRestart", "MiniRestart");
+		Assert.DoesNotContain ("Ad shown", log.ToString ());
+		Click ("MiniRestart");
+		Assert.Contains ("Ad shown", log.ToString ());
+		Assert.Equal (0, global.RestartAds);
+		global.Ads = "false";
+		Click ("MiniRestart", "MiniRestart", "MiniRestart");
+		Assert.Equal (2, log.ToString ().Split ("Ad shown").Length);
+	}
+
+	[Fact]
+	public void GameBuyAdsWaitsForTheRewardedAd ()
+	{
+		Click ("Shop");
+		Program.Second ();
+		Assert.Empty (GameObject.Find ("GameBuyAds").GetComponent<Advertising> ().routines);
+	}
+
 	static void Click (params string[] names)
 	{
 		foreach (string name in names) {Assert.True (Program.Click (name), "no active " + name);}
