@@ -21,8 +21,9 @@ public class GameTests
 		File.Delete ("PlayerPrefs.txt");
 		PlayerPrefs.prefs.Clear ();
 		FieldInfo[] fields = typeof (global).GetFields ();
-		start = start ?? fields.Select (f => f.GetValue (null)).Select (v => v is int[] ? ((int[])v).Clone () : v).ToArray ();
-		for (int i = 0; i < fields.Length; i++) {fields [i].SetValue (null, start [i] is int[] ? ((int[])start [i]).Clone () : start [i]);}
+		Func<object, object> copy = v => v is int[] ? ((int[])v).Clone () : v;
+		start = start ?? fields.Select (f => copy (f.GetValue (null))).ToArray ();
+		for (int i = 0; i < fields.Length; i++) {fields [i].SetValue (null, copy (start [i]));}
 		OpenIAB.pays = false;
 		Console.SetOut (log);
 		Program.Load ();
