@@ -42,13 +42,7 @@ namespace UnityEngine
 			copy.transform.position = original.transform.position;
 			map [original] = copy;
 			map [original.transform] = copy.transform;
-			foreach (Component c in original.components.Skip (1))
-			{
-				Component n = (Component)Activator.CreateInstance (c.GetType ());
-				n.gameObject = copy;
-				copy.components.Add (n);
-				map [c] = n;
-			}
+			foreach (Component c in original.components.Skip (1)) {map [c] = copy.Attach ((Component)Activator.CreateInstance (c.GetType ()));}
 			foreach (Transform child in original.transform.children) {Copy (child.gameObject, map).transform.SetParent (copy.transform);}
 			return copy;
 		}
@@ -90,9 +84,10 @@ namespace UnityEngine
 
 		public void SetActive (bool value) {activeSelf = value;}
 
-		public T AddComponent<T> () where T : Component, new()
+		public T AddComponent<T> () where T : Component, new() {return (T)Attach (new T ());}
+
+		internal Component Attach (Component c)
 		{
-			T c = new T ();
 			c.gameObject = this;
 			components.Add (c);
 			return c;
