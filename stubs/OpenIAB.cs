@@ -35,12 +35,12 @@ namespace OnePF
 
 	public static class OpenIAB
 	{
-		static Dictionary<string, string> skus = new Dictionary<string, string> ();
+		static HashSet<string> skus = new HashSet<string> ();
 		static bool ready;
 		// Only the tests (InternalsVisibleTo) set it; the store answers unpaid otherwise.
 		internal static bool pays;
 
-		public static void mapSku (string sku, string storeName, string storeSku) {skus [sku] = storeSku;}
+		public static void mapSku (string sku, string storeName, string storeSku) {skus.Add (sku);}
 
 		public static void init (Options options)
 		{
@@ -51,7 +51,7 @@ namespace OnePF
 
 		public static void purchaseProduct (string sku, string developerPayload)
 		{
-			if (!ready || !skus.ContainsKey (sku)) {OpenIABEventManager.purchaseFailedEvent?.Invoke (-1, "unknown product " + sku);}
+			if (!ready || !skus.Contains (sku)) {OpenIABEventManager.purchaseFailedEvent?.Invoke (-1, "unknown product " + sku);}
 			else if (!pays) {OpenIABEventManager.purchaseFailedEvent?.Invoke (1, "not paid");}
 			else {OpenIABEventManager.purchaseSucceededEvent?.Invoke (new Purchase {Sku = sku});}
 		}
