@@ -101,7 +101,7 @@ public class ButtonsWindow : MonoBehaviour
 		{
 			case "NameUI":
 
-				GetComponent<TextMesh>().text = global.PriceName.ToString ();
+				GetComponent<TextMesh>().text = global.PriceName;
 				
 			break;
 
